@@ -1,0 +1,58 @@
+// Stand-in for the Unity engine (not Unity itself): a navigation agent on open flat ground.
+using System;
+
+namespace UnityEngine.AI
+{
+    public enum NavMeshPathStatus
+    {
+        PathComplete,
+        PathPartial,
+        PathInvalid
+    }
+
+    public enum ObstacleAvoidanceType
+    {
+        NoObstacleAvoidance,
+        LowQualityObstacleAvoidance,
+        MedQualityObstacleAvoidance,
+        GoodQualityObstacleAvoidance,
+        HighQualityObstacleAvoidance
+    }
+
+    /// <summary>
+    /// Moves straight toward its destination on the ground, gaining at most acceleration per second up
+    /// to speed, and stops there.
+    /// </summary>
+    public class NavMeshAgent : Behaviour
+    {
+        public float speed = 3.5f;
+        public float acceleration = 8.0f;
+        public ObstacleAvoidanceType obstacleAvoidanceType = ObstacleAvoidanceType.HighQualityObstacleAvoidance;
+        public NavMeshPathStatus pathStatus = NavMeshPathStatus.PathInvalid;
+        public Vector3 destination;
+        float current;
+
+        public bool SetDestination(Vector3 target)
+        {
+            destination = target;
+            pathStatus = NavMeshPathStatus.PathComplete;
+            return true;
+        }
+
+        internal void Step()
+        {
+            if (pathStatus != NavMeshPathStatus.PathComplete)
+                return;
+            Vector3 way = destination - transform.position;
+            way.y = 0;
+            current = Math.Min(speed, current + acceleration * Time.deltaTime);
+            if (current * Time.deltaTime >= way.magnitude)
+            {
+                current = 0;
+                transform.position += way;
+            }
+            else
+                transform.position += way.normalized * current * Time.deltaTime;
+        }
+    }
+}
