@@ -36,8 +36,9 @@ namespace UnityEngine
                         return -1;
                     continue;
                 }
-                near = Math.Max(near, Math.Min(low, high) / ray.direction[i]);
-                far = Math.Min(far, Math.Max(low, high) / ray.direction[i]);
+                float t1 = low / ray.direction[i], t2 = high / ray.direction[i];
+                near = Math.Max(near, Math.Min(t1, t2));
+                far = Math.Min(far, Math.Max(t1, t2));
             }
             return near <= far ? near : -1;
         }
