@@ -44,7 +44,7 @@ public class EnergyAreaRefill : MonoBehaviour
     {
         if (other.tag == "Player")
         {
-            decreasing = false;
+            decreasing = true;
             if (remaining_energy > 0)
             {
                 // These references are cached on entry, and OnTriggerStay relies on them.
@@ -75,7 +75,7 @@ public class EnergyAreaRefill : MonoBehaviour
         if (other.tag == "Player")
         {
             target.transform.position = Dummy.transform.position;
-            decreasing = true;
+            decreasing = false;
         }
     }
 
