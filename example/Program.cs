@@ -81,7 +81,8 @@ public static class Program
         Console.WriteLine($"  player {p.transform.position}  torso facing {p.torso.transform.forward}  {(p.torso.GetBool("Walking") ? "walking" : "standing")}");
         Console.WriteLine($"  energy {energy.healthSlider.value:F1}  light {energy.EnergyBall.intensity:F2}  damage flash {energy.damageImage.color}");
         Console.WriteLine($"  hearts: {Shown(score.Heart1, score.Heart2, score.Heart3)}  {score.Enemy1Text.text}  {score.Enemy2Text.text}  {score.Enemy3Text.text}");
-        Console.WriteLine($"  bullets {GameObject.FindGameObjectsWithTag("Bullet").Length}  flames {(shooting.Flame1.activeSelf ? "on" : "off")}");
+        Transform[] all = Object.FindObjectsOfType<Transform>();
+        Console.WriteLine($"  bullets {GameObject.FindGameObjectsWithTag("Bullet").Length}  bullet hits {all.Count(t => t.name == "BulletHit(Clone)")}  cubes {all.Count(t => t.name == "Cube(Clone)")}  attack effects {all.Count(t => t.name == "AttackEffect(Clone)")}  flames {(shooting.Flame1.activeSelf ? "on" : "off")}");
         foreach (EnemyHealth e in Object.FindObjectsOfType<EnemyHealth>())
             Console.WriteLine($"  {e.name} {e.transform.position} health {e.Health:F1} {e.GetComponent<Animator>().state} {(e.GetComponent<EnemyAttack>().enabled ? "enabled" : "deactivated")}");
         Console.WriteLine($"  pickups: {string.Join(" ", Object.FindObjectsOfType<EnergyRefill>().Select(r => r.transform.position))}");

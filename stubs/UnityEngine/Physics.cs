@@ -71,10 +71,9 @@ namespace UnityEngine
         public void Move(Vector3 motion)
         {
             Vector3 p = transform.position + motion;
-            float bottom = p.y + center.y - Extents.y;
-            isGrounded = bottom <= 0;
+            isGrounded = p.y + center.y - Extents.y <= 0;
             if (isGrounded)
-                p.y -= bottom;
+                p.y = Extents.y - center.y;
             transform.position = p;
         }
     }
