@@ -6,15 +6,12 @@ namespace UnityEngine.AI
     public enum NavMeshPathStatus
     {
         PathComplete,
-        PathPartial,
         PathInvalid
     }
 
     public enum ObstacleAvoidanceType
     {
         NoObstacleAvoidance,
-        LowQualityObstacleAvoidance,
-        MedQualityObstacleAvoidance,
         GoodQualityObstacleAvoidance,
         HighQualityObstacleAvoidance
     }

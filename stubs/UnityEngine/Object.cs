@@ -28,7 +28,7 @@ namespace UnityEngine
             copy.name += "(Clone)";
             foreach (Object o in map.Values)
             {
-                if (o is Transform)
+                if (o is Transform || o is GameObject)
                     continue;
                 foreach (FieldInfo f in Fields(o.GetType()))
                     if (f.GetValue(o) is Object value && map.TryGetValue(value, out Object counterpart))
