@@ -86,6 +86,7 @@ public static class Program
         foreach (EnemyHealth e in Object.FindObjectsOfType<EnemyHealth>())
             Console.WriteLine($"  {e.name} {e.transform.position} health {e.Health:F1} {e.GetComponent<Animator>().state} {(e.GetComponent<EnemyAttack>().enabled ? "enabled" : "deactivated")}");
         Console.WriteLine($"  pickups: {string.Join(" ", Object.FindObjectsOfType<EnergyRefill>().Select(r => r.transform.position))}");
+        Console.WriteLine($"  ball beam {Object.FindObjectsOfType<FindPlayerBallAndSetTarget>().FirstOrDefault()?.target.transform.position}");
         Console.WriteLine($"  energy area beam {Scenes.Area.target.transform.position}  particles {(Scenes.Area.Particles.activeSelf ? "on" : "off")}");
         if (Scenes.Gameflow.hud.activeSelf)
             Console.WriteLine($"  score screen: round{Scenes.Gameflow.round.text}  score{Scenes.Gameflow.score.text}");
