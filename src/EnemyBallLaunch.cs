@@ -38,9 +38,8 @@ public class EnemyBallLaunch : MonoBehaviour
             if (launched)
             {
 
-                // PathComplete means a full path to the destination exists, not that the enemy has
-                // arrived.
-                if (navigator.pathStatus == NavMeshPathStatus.PathComplete)
+                // The dash ends once the enemy has reached the point beyond the player.
+                if (!navigator.pathPending && navigator.remainingDistance <= navigator.stoppingDistance)
                 {
                     // After a dash, speed becomes acceleration / SpeedMultipliyer; with
                     // acceleration 8 and 15 that is about 0.53, against 120 during the dash.

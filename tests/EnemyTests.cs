@@ -45,6 +45,9 @@ public class EnemyTests
         Assert.Equal(new Vector3(0, 0, -10), agent.destination);
         Player.position = new Vector3(0, 0, -40);
         Play.Frames(1);
+        Assert.Equal(8 * 15, agent.speed);
+        Play.Frames(150);
+        Assert.InRange(agent.transform.position.z, -11, -10);
         Assert.Equal(8 / 15.0f, agent.speed, 3);
         Assert.Equal(ObstacleAvoidanceType.GoodQualityObstacleAvoidance, agent.obstacleAvoidanceType);
         Assert.Equal(Player.position, agent.destination);

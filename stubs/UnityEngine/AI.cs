@@ -27,7 +27,15 @@ namespace UnityEngine.AI
         public ObstacleAvoidanceType obstacleAvoidanceType = ObstacleAvoidanceType.HighQualityObstacleAvoidance;
         public NavMeshPathStatus pathStatus = NavMeshPathStatus.PathInvalid;
         public Vector3 destination;
+        public float stoppingDistance;
         float current;
+
+        /// <summary>Paths are found at once, so none is ever pending.</summary>
+        public bool pathPending => false;
+
+        public float remainingDistance => Way.magnitude;
+
+        Vector3 Way => new Vector3(destination.x - transform.position.x, 0, destination.z - transform.position.z);
 
         public bool SetDestination(Vector3 target)
         {
@@ -40,8 +48,7 @@ namespace UnityEngine.AI
         {
             if (pathStatus != NavMeshPathStatus.PathComplete)
                 return;
-            Vector3 way = destination - transform.position;
-            way.y = 0;
+            Vector3 way = Way;
             current = Math.Min(speed, current + acceleration * Time.deltaTime);
             if (current * Time.deltaTime >= way.magnitude)
             {
