@@ -88,13 +88,13 @@ public class PlayerController : MonoBehaviour {
             torso.gameObject.transform.rotation = newRotation;
         }
 
-        // moveDir is overwritten here with the stick direction. Stick aim runs after mouse aim and
-        // wins whenever the stick is off centre, and Y is negated so that stick up faces forward.
-        moveDir = new Vector3(Input.GetAxisRaw("OrientationX"), 0, -Input.GetAxisRaw("OrientationY"));
-        if (moveDir == Vector3.zero)
+        // Stick aim runs after mouse aim and wins whenever the stick is off centre, and Y is negated
+        // so that stick up faces forward.
+        Vector3 aim = new Vector3(Input.GetAxisRaw("OrientationX"), 0, -Input.GetAxisRaw("OrientationY"));
+        if (aim == Vector3.zero)
             return;
 
-        Quaternion rotation = Quaternion.LookRotation(moveDir);
+        Quaternion rotation = Quaternion.LookRotation(aim);
         torso.gameObject.transform.rotation = rotation;
     }
 

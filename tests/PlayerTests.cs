@@ -21,6 +21,9 @@ public class PlayerTests
         Play.Frames(5);
         Assert.Equal(at.x, Player.transform.position.x, 3);
         Assert.False(Player.legs.GetBool("Walking"));
+        Player.transform.position = new Vector3(0, 5, 0);
+        Play.Frames(10, ("OrientationX", 1));
+        Assert.Equal(new Vector3(0, 5 - 0.008f * (1 + 2 + 3 + 4 + 5 + 6 + 7 + 8 + 9 + 10), 0), Player.transform.position);
     }
 
     [Fact]
