@@ -69,7 +69,7 @@ public class EnemyAttack : MonoBehaviour
 	        }
 	        else
 	        {
-                AllahuAkbar();
+                Immolate();
 	        }
         }
 
@@ -97,7 +97,7 @@ public class EnemyAttack : MonoBehaviour
 	        }
 
     }
-    void AllahuAkbar()
+    void Immolate()
     {
         timer = 0.0f;
         // Counts as gone for round progress; EnemyManager reactivates it next round and counts it
