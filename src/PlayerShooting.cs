@@ -78,7 +78,7 @@ public class PlayerShooting : MonoBehaviour
                 {
                     Flame1.SetActive(true);
                     Flame2.SetActive(true);
-                    StartPlayPlayFlame();
+                    StartPlayFlame();
                 }
                 else
                 {
@@ -104,7 +104,7 @@ public class PlayerShooting : MonoBehaviour
         shoot.Play();
     }
 
-    void StartPlayPlayFlame()
+    void StartPlayFlame()
     {
         // Keeps the sound from restarting every frame while the flame is held.
         if (Flame.isPlaying)
