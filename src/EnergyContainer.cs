@@ -108,8 +108,6 @@ public class EnergyContainer : MonoBehaviour
     {
         // Set the damaged flag so the screen will flash.
         damaged = true;
-
-        damaged = true;
         power -= amount;
         EnergyModified();
         playerAudio.Play();
