@@ -3,12 +3,6 @@ using System;
 
 namespace UnityEngine.AI
 {
-    public enum NavMeshPathStatus
-    {
-        PathComplete,
-        PathInvalid
-    }
-
     public enum ObstacleAvoidanceType
     {
         NoObstacleAvoidance,
@@ -25,10 +19,10 @@ namespace UnityEngine.AI
         public float speed = 3.5f;
         public float acceleration = 8.0f;
         public ObstacleAvoidanceType obstacleAvoidanceType = ObstacleAvoidanceType.HighQualityObstacleAvoidance;
-        public NavMeshPathStatus pathStatus = NavMeshPathStatus.PathInvalid;
         public Vector3 destination;
         public float stoppingDistance;
         float current;
+        bool routed;
 
         /// <summary>Paths are found at once, so none is ever pending.</summary>
         public bool pathPending => false;
@@ -40,13 +34,13 @@ namespace UnityEngine.AI
         public bool SetDestination(Vector3 target)
         {
             destination = target;
-            pathStatus = NavMeshPathStatus.PathComplete;
+            routed = true;
             return true;
         }
 
         internal void Step()
         {
-            if (pathStatus != NavMeshPathStatus.PathComplete)
+            if (!routed)
                 return;
             Vector3 way = Way;
             current = Math.Min(speed, current + acceleration * Time.deltaTime);
